@@ -39,7 +39,7 @@ public class SaveLoader : MonoBehaviour
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
         }
     }
-    public SaveObject Save;
+    public SaveObject Save = new SaveObject();
     public void SaveScene()
     {
         // Clearing first stops repeated saves from adding duplicate entries.

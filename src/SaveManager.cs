@@ -36,6 +36,7 @@ public static class SaveManager
     }
     public static void DeleteSave()
     {
-        File.Delete(Application.persistentDataPath + directory + fileName);
+        if (Directory.Exists(Application.persistentDataPath + directory))
+            File.Delete(Application.persistentDataPath + directory + fileName);
     }
 }

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using UnityEngine;
+[System.Serializable]
+public class SaveObject
+{
+    public List<GameObject> SnappableObjs = new List<GameObject>();
+    public Vector3[] Snappables;
+    public Quaternion[] SnappablesRots;
+    public List<GameObject> ObjectsToChild;
+    public List<Vector3> ObjectsToChildPositions = new List<Vector3>();
+}
