@@ -21,6 +21,7 @@ public static class Program
     }
     static List<GameObject> Attached => GameObject.FindGameObjectWithTag("Master").GetComponent<ForceController>().objectsToChild;
     static Snap[] Pieces => UnityEngine.Object.FindObjectsOfType<Snap>();
+    static GameObject Piece(string name) => Pieces.First(piece => piece.name == name).gameObject;
     static void Main()
     {
         SceneManager.scenes["Workshop"] = BuildWorkshop;
@@ -33,12 +34,12 @@ public static class Program
             if (words.Length == 0) { }
             else if (words[0] == "move")
             {
-                var transform = Pieces.First(piece => piece.name == words[1]).transform;
+                var transform = Piece(words[1]).transform;
                 float[] numbers = words.Skip(2).Select(float.Parse).ToArray();
                 transform.position = new Vector3(numbers[0], numbers[1], numbers[2]);
                 if (numbers.Length == 7) transform.rotation = new Quaternion(numbers[3], numbers[4], numbers[5], numbers[6]);
             }
-            else if (words[0] == "attach") Attached.Add(Pieces.First(piece => piece.name == words[1]).gameObject);
+            else if (words[0] == "attach") Attached.Add(Piece(words[1]));
             else if (words[0] == "save") SaveLoader.instance.SaveScene();
             else keys = [Enum.Parse<KeyCode>(words[0])];
             Application.RunFrame(keys);
