@@ -50,6 +50,7 @@ public class SaveLoader : MonoBehaviour
 
             Save.SnappableObjs.Add(item.gameObject);
         }
+        Save.SnappableNames = Save.SnappableObjs.ConvertAll(obj => obj.name);
         Save.Snappables= new Vector3[SnapsInScene.Length];
         Save.SnappablesRots = new Quaternion[SnapsInScene.Length];
         for (int i = 0; i < SnapsInScene.Length; i++)
@@ -81,17 +82,17 @@ public class SaveLoader : MonoBehaviour
         GameObject.FindGameObjectWithTag("Master").transform.DetachChildren();
         GameObject.FindGameObjectWithTag("Main").transform.parent = GameObject.FindGameObjectWithTag("Master").transform;
         GameObject.FindGameObjectWithTag("Master").transform.position = new Vector3(0, 0, 0);
-        GameObject.FindGameObjectWithTag("Master").transform.rotation = new Quaternion(0, 0, 0, 0);
+        GameObject.FindGameObjectWithTag("Master").transform.rotation = new Quaternion(0, 0, 0, 1);
         Snap[] SnapsInScene = FindObjectsOfType<Snap>();
         for (int i=0; i < SnapsInScene.Length; i++){
             // Removing the Rigidbody stops physics from moving the piece away from its restored
             // pose.
             Destroy(SnapsInScene[i].gameObject.GetComponent<Rigidbody>());
-            // Saved entries are matched to pieces by index, so the i-th Snap found here gets the
-            // i-th saved position and rotation. The saved arrays need at least as many entries as
-            // there are Snap pieces in the scene.
-            SnapsInScene[i].transform.position = Save.Snappables[i];
-            SnapsInScene[i].transform.rotation = Save.SnappablesRots[i];
+            // Saved entries are matched to pieces by name; a piece with none keeps its place.
+            int saved = Save.SnappableNames.IndexOf(SnapsInScene[i].name);
+            if (saved < 0) continue;
+            SnapsInScene[i].transform.position = Save.Snappables[saved];
+            SnapsInScene[i].transform.rotation = Save.SnappablesRots[saved];
         }
         GameObject.FindGameObjectWithTag("Master").GetComponent<ForceController>().objectsToChild.Clear();
         GameObject.FindGameObjectWithTag("Master").GetComponent<ForceController>().objectsToChild = Save.ObjectsToChild;

@@ -4,6 +4,7 @@ using UnityEngine;
 public class SaveObject
 {
     public List<GameObject> SnappableObjs = new List<GameObject>();
+    public List<string> SnappableNames = new List<string>();
     public Vector3[] Snappables;
     public Quaternion[] SnappablesRots;
     public List<GameObject> ObjectsToChild;

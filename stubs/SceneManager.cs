@@ -1,5 +1,5 @@
-// A stand-in for the Unity engine's scene loading, not Unity's code: a scene is built by the
-// code that the host registered under its name.
+// A stand-in for Unity's scene loading, not Unity's code: a scene is built by the code
+// registered under its name.
 namespace UnityEngine.SceneManagement;
 public record struct Scene(string name);
 public static class SceneManager

@@ -1,5 +1,4 @@
-// A stand-in for the Unity engine, not Unity's code: an in-memory scene with no rendering and
-// no physics simulation, holding only the members that the scripts and the example use.
+// A stand-in for the Unity engine, not Unity's code: an in-memory scene, no rendering or physics.
 using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Serialization;
@@ -9,7 +8,7 @@ public record struct Vector3(float x, float y, float z);
 public record struct Quaternion(float x, float y, float z, float w);
 public class Object
 {
-    // Every object made, indexed by its instance id; a destroyed one stays here but equals null.
+    // Every object made, by instance id; a destroyed one equals null.
     internal static List<Object> made = new();
     internal readonly int id;
     internal bool destroyed;
@@ -77,7 +76,7 @@ public class MeshRenderer : Component
 public class MonoBehaviour : Component
 {
     public static void print(object message) => Console.WriteLine(message);
-    // The scripts' Awake, Start and Update are private, so the engine calls them by name.
+    // Awake, Start and Update are private, so they are called by name.
     internal void Call(string method) => GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
 }
 public static class Debug
@@ -88,7 +87,7 @@ public static class Debug
 public static class Application
 {
     public static string persistentDataPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-    // One frame of the engine: the keys down in it, then Update on every MonoBehaviour still alive.
+    // One frame: the keys down in it, then Update on each live MonoBehaviour.
     public static void RunFrame(params KeyCode[] keys)
     {
         Input.keysDown = keys;
@@ -112,7 +111,7 @@ public static class JsonUtility
     static readonly JsonSerializerOptions options = new() { IncludeFields = true, Converters = { new SceneObjectConverter() } };
     public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), options);
     public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
-    // A scene object is kept as its instance id and read back only while that object lives.
+    // A scene object is kept as its instance id, read back while it lives.
     class SceneObjectConverter : JsonConverter<Object>
     {
         public override bool CanConvert(Type type) => typeof(Object).IsAssignableFrom(type);

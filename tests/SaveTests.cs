@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
-// One class, so the tests run one at a time over the engine stand-in's single scene.
+// One class, so the tests run one at a time over the stand-in's one scene.
 public class SaveTests
 {
     public SaveTests()
@@ -22,8 +22,9 @@ public class SaveTests
         SaveLoader.instance.SaveScene();
         var save = SaveManager.Load();
         Assert.Equal(3, save.SnappableObjs.Count);
-        Assert.Equal(pose, (save.Snappables[1], save.SnappablesRots[1]));
         Assert.Equal([pose.Item1], save.ObjectsToChildPositions);
+        // Piece1 gone: the search order and count change.
+        SceneManager.scenes["Workshop"] = () => { Program.BuildWorkshop(); UnityEngine.Object.Destroy(Find(null, "Piece1")); };
         SceneManager.LoadScene("Workshop");
         piece = Find(null, "Piece2");
         Assert.Equal(pose, (piece.transform.position, piece.transform.rotation));
