@@ -55,8 +55,7 @@ public class SaveLoader : MonoBehaviour
         Save.SnappablesRots = new Quaternion[SnapsInScene.Length];
         for (int i = 0; i < SnapsInScene.Length; i++)
         {
-            Vector3 calc = Save.SnappableObjs[i].transform.position;
-            Save.Snappables[i] = calc;
+            Save.Snappables[i] = Save.SnappableObjs[i].transform.position;
             Save.SnappablesRots[i] = Save.SnappableObjs[i].transform.rotation;
         }
         Save.ObjectsToChild = GameObject.FindGameObjectWithTag("Master").GetComponent<ForceController>().objectsToChild;
